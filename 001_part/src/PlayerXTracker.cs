@@ -3,6 +3,8 @@ using UnityEngine;
 [System.Serializable]
 public partial class PlayerXTracker : MonoBehaviour {
 
+	public GameObject Player;
+
 	public void Start () {
 	}
 
