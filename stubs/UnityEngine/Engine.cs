@@ -81,7 +81,7 @@ namespace UnityEngine
                     foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToList()) Awaken(go);
                 }
                 frame++;
-                time += step;
+                time = frame * 0.02;
                 Input.NextFrame();
                 foreach (MonoBehaviour b in Running(false)) if (Runs(b) && !b.started)
                 {
