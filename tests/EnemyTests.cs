@@ -3,18 +3,16 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
+using static Cosmodrome;
 
 // Jobs 5, 6 and 10 to 12
 public class EnemyTests
 {
-    static GameObject Make(string name, Transform parent, float x, float y, params System.Type[] components) =>
-        Cosmodrome.Make(name, parent, x, y, components);
-
     static StatusIndicator Hud()
     {
         GameObject hud = Make("HUD", null, 0, 0);
         hud.tag = "PlayerStatusIndicator";
-        return Cosmodrome.Indicator(hud, Make("Name", hud.transform, 0, 0, typeof(Text)));
+        return Indicator(hud, Make("Name", hud.transform, 0, 0, typeof(Text)));
     }
 
     [Fact]
@@ -83,9 +81,9 @@ public class EnemyTests
         egg.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { clip } };
         var awaken = egg.AddComponent<SepiksAwaken>();
         awaken.SepiksIntro = new AudioClip { name = "Intro" };
-        awaken.sepiksParentPrefab = Cosmodrome.Blank("Sepiks");
-        awaken.sepiksAwakenSoundPrefab = Cosmodrome.Blank("AwakenSound", typeof(AudioSource));
-        awaken.SparksExplosionPrefab = Cosmodrome.Blank("Sparks");
+        awaken.sepiksParentPrefab = Blank("Sepiks");
+        awaken.sepiksAwakenSoundPrefab = Blank("AwakenSound", typeof(AudioSource));
+        awaken.SparksExplosionPrefab = Blank("Sparks");
 
         // No player yet, then one too far away: nothing happens
         Engine.Step(5);
@@ -118,16 +116,16 @@ public class EnemyTests
         Hud();
         GameObject player = Make("Player", null, 10, 0, typeof(Collider2D));
         player.tag = "Player";
-        player.layer = Cosmodrome.PlayerLayer;
+        player.layer = PlayerLayer;
         var hero = player.AddComponent<Player>();
         foreach (float x in new[] { 0f, 20f })
         {
             GameObject splash = Make("Splash", null, x, 0, typeof(Collider2D));
             splash.GetComponent<Collider2D>().isTrigger = true;
             splash.GetComponent<Collider2D>().radius = 3;
-            splash.AddComponent<SepiksSplashDamage>().whatToHit = (1 << Cosmodrome.PlayerLayer) | (1 << Cosmodrome.GroundLayer);
+            splash.AddComponent<SepiksSplashDamage>().whatToHit = (1 << PlayerLayer) | (1 << GroundLayer);
         }
-        Make("Cover", null, 21, 0, typeof(Collider2D)).layer = Cosmodrome.GroundLayer;
+        Make("Cover", null, 21, 0, typeof(Collider2D)).layer = GroundLayer;
         Engine.Step();
         Assert.Equal(100, hero.curHealth);
 
@@ -156,25 +154,25 @@ public class EnemyTests
         var countDown = Make("_Time", missionEnd.transform, 0, 0, typeof(Text)).AddComponent<CountDown>();
         countDown.seconds = 2;
 
-        Transform second = Cosmodrome.Blank("SecondExplosion");
+        Transform second = Blank("SecondExplosion");
         var secondExplosion = second.gameObject.AddComponent<SepiksSecondExplosion>();
-        secondExplosion.sparksExplosion = Cosmodrome.Blank("Sparks");
-        secondExplosion.EngramPrefab = Cosmodrome.Blank("EngramDrop");
+        secondExplosion.sparksExplosion = Blank("Sparks");
+        secondExplosion.EngramPrefab = Blank("EngramDrop");
         Make("Engram", secondExplosion.EngramPrefab, 0, 0, typeof(Rigidbody2D));
         GameObject bit = Make("Bit", second, 0, 0, typeof(Rigidbody2D));
-        bit.AddComponent<sepiksSecondExplosion>().sparksExplosion = Cosmodrome.Blank("Spark");
+        bit.AddComponent<sepiksSecondExplosion>().sparksExplosion = Blank("Spark");
         secondExplosion.Remains = new[] { bit.transform };
 
-        Transform first = Cosmodrome.Blank("SepiksDeath", typeof(Rigidbody2D));
+        Transform first = Blank("SepiksDeath", typeof(Rigidbody2D));
         var effect = first.gameObject.AddComponent<SepiksExplosionEffect>();
         effect.sepiksOutro = new AudioClip { name = "Outro" };
-        effect.explosionSound = Cosmodrome.Blank("BossExplosionSound");
+        effect.explosionSound = Blank("BossExplosionSound");
         effect.extraExplosion = second;
         effect.Remains = new[] { Make("Remains", first, 0, 0, typeof(Rigidbody2D)).transform };
 
         GameObject boss = Make("Sepiks", null, 0, 5);
         var sepiks = boss.AddComponent<EnemySepiks>();
-        sepiks.statusIndicator = Cosmodrome.Indicator(Make("Status", boss.transform, 0, 5), Make("Name", boss.transform, 0, 5, typeof(Text)));
+        sepiks.statusIndicator = Indicator(Make("Status", boss.transform, 0, 5), Make("Name", boss.transform, 0, 5, typeof(Text)));
         sepiks.deathPrefab = first;
         Engine.Step();
 

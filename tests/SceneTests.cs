@@ -3,13 +3,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
+using static Cosmodrome;
 
 // Jobs 13 to 15
 public class SceneTests
 {
-    static GameObject Make(string name, Transform parent, float x, float y, params System.Type[] components) =>
-        Cosmodrome.Make(name, parent, x, y, components);
-
     static GameObject Trigger(string name, Transform parent, float x, params System.Type[] components)
     {
         GameObject go = Make(name, parent, x, 0, components);
@@ -69,7 +67,7 @@ public class SceneTests
         typing.myText = "Engram";
         typing._text = Make("Text", null, 0, 3, typeof(Text)).GetComponent<Text>();
         typing.animBox = Make("TextBox", null, 0, 3, typeof(Animator)).GetComponent<Animator>();
-        typing.engramPickup = Cosmodrome.Blank("Pickup", typeof(Rigidbody2D));
+        typing.engramPickup = Blank("Pickup", typeof(Rigidbody2D));
         Engine.Step();
 
         foreach (float x in new[] { 0f, 10f, 0f })

@@ -1,14 +1,6 @@
 using UnityEngine;
 
-// isAggro while the player is within aggroRange
-public class EnemyAISepiks : MonoBehaviour
+// The boss Sepiks' aggro, read by StatusNameFadeSepiks
+public class EnemyAISepiks : EnemyAI
 {
-    public float aggroRange = 10f;
-    public bool isAggro;
-
-    void Update()
-    {
-        GameObject player = GameObject.FindWithTag("Player");
-        isAggro = player != null && Vector3.Distance(player.transform.position, transform.position) <= aggroRange;
-    }
 }

@@ -60,7 +60,6 @@ namespace UnityEngine
         [NonSerialized] readonly Vector3[] positions = new Vector3[2];
 
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
-        public Vector3 GetPosition(int index) => positions[index];
     }
 
     public class SpriteRenderer : Behaviour

@@ -243,7 +243,6 @@ namespace UnityEngine
 
         public Vector3 right => rot * Vector3.right;
         public Vector3 up => rot * Vector3.up;
-        public int childCount => children.Count;
 
         public Transform parent
         {
