@@ -115,7 +115,7 @@ namespace UnityEngine
             foreach (Transform c in t.children.ToList()) Kill(c);
             t.gameObject.destroyed = true;
             objects.Remove(t.gameObject);
-            routines.RemoveAll(r => r.owner.gameObject == t.gameObject);
+            routines.RemoveAll(r => ReferenceEquals(r.owner.gameObject, t.gameObject));
         }
 
         static void Call(MonoBehaviour b, string name, params object[] args)
