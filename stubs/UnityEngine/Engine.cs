@@ -83,14 +83,14 @@ namespace UnityEngine
                 frame++;
                 time = frame * 0.02;
                 Input.NextFrame();
-                foreach (MonoBehaviour b in Running(false)) if (Runs(b) && !b.started)
+                foreach (MonoBehaviour b in Running()) if (Runs(b) && !b.started)
                 {
                     b.started = true;
                     Call(b, "Start");
                 }
-                foreach (MonoBehaviour b in Running(true)) if (Runs(b)) Call(b, "FixedUpdate");
+                foreach (MonoBehaviour b in Running()) if (Runs(b) && b.started) Call(b, "FixedUpdate");
                 Physics();
-                foreach (MonoBehaviour b in Running(true)) if (Runs(b)) Call(b, "Update");
+                foreach (MonoBehaviour b in Running()) if (Runs(b) && b.started) Call(b, "Update");
                 foreach (Routine r in routines.ToList())
                 {
                     bool due = r.frame > 0 ? frame >= r.frame : time >= r.due - 1e-6;
@@ -105,10 +105,9 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Running(bool started) =>
-            objects.Where(o => o.live && o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => !started || b.started).ToList();
+        static List<MonoBehaviour> Running() => objects.Where(o => o.running).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-        static bool Runs(MonoBehaviour b) => b.gameObject.live && b.gameObject.activeInHierarchy && b.enabled;
+        static bool Runs(MonoBehaviour b) => b.gameObject.running && b.enabled;
 
         static void Kill(Transform t)
         {
@@ -131,7 +130,7 @@ namespace UnityEngine
 
         internal static void Awaken(Component c)
         {
-            if (!loading && c is MonoBehaviour b && !b.awoken && b.gameObject.live && b.gameObject.activeInHierarchy)
+            if (!loading && c is MonoBehaviour b && !b.awoken && b.gameObject.running)
             {
                 b.awoken = true;
                 Call(b, "Awake");
@@ -164,7 +163,7 @@ namespace UnityEngine
         // Moves bodies by their velocity and sends trigger enter / exit to both objects.
         static void Physics()
         {
-            foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>().Where(b => b.gameObject.activeInHierarchy))
+            foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>().Where(b => b.gameObject.running))
             {
                 body.transform.position += (Vector3)(body.velocity * step);
             }
@@ -186,7 +185,7 @@ namespace UnityEngine
         {
             foreach (var (self, other) in new[] { (a, b), (b, a) })
             {
-                if (!self.gameObject.live || !self.gameObject.activeInHierarchy) continue;
+                if (!self.gameObject.running) continue;
                 foreach (MonoBehaviour script in self.gameObject.components.OfType<MonoBehaviour>().ToList()) Call(script, message, other);
             }
         }

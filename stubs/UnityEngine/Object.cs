@@ -134,6 +134,8 @@ namespace UnityEngine
         internal GameObject root => transform.parent == null ? this : transform.parent.gameObject.root;
         // In the scene and not part of a prefab, so its scripts run.
         internal bool live => !destroyed && !root.prefab;
+        // Live and active: its scripts get their calls.
+        internal bool running => live && activeInHierarchy;
 
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -165,11 +167,11 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public static GameObject FindWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.live && o.activeInHierarchy && o.tag == tag);
+        public static GameObject FindWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.running && o.tag == tag);
 
         public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
 
-        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.live && o.activeInHierarchy && o.name == name);
+        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.running && o.name == name);
     }
 
     public class Component : Object

@@ -34,7 +34,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         internal static Collider2D[] Colliders(int layerMask) =>
-            Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0).ToArray();
+            Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled && c.gameObject.running && (layerMask & (1 << c.gameObject.layer)) != 0).ToArray();
 
         internal static bool Overlap(Collider2D c, Vector2 point, float radius)
         {
