@@ -203,7 +203,15 @@ public class HeroTests
         string log = HeroTests.Logged(() => { s.Frame("Fire1"); s.Frame(""); s.Frame("Fire1"); });
         Assert.Equal(2, log.Split("Miss").Length - 1);
         Assert.Null(GameObject.Find("HitParticle(Clone)"));
-        Assert.Single(Object.FindObjectsOfType<LineRenderer>());
+        LineRenderer trail = Assert.Single(Object.FindObjectsOfType<LineRenderer>());
+
+        // The miss's trail and its rotation run ahead along the shot
+        FieldInfo positions = typeof(LineRenderer).GetField("positions", BindingFlags.Instance | BindingFlags.NonPublic);
+        Vector3 end = ((Vector3[])positions.GetValue(trail))[1];
+        Vector3 muzzle = s.weapon.transform.position;
+        Assert.InRange(end.x, muzzle.x + 40, muzzle.x + 60);
+        Assert.InRange(end.y, muzzle.y - 1, muzzle.y + 1);
+        Assert.InRange(trail.transform.right.x, 0.99f, 1f);
     }
 
     [Fact]

@@ -32,7 +32,7 @@ public class SepiksSecondExplosion : MonoBehaviour
 
         // Spawn Engram
         Transform EngramClone;
-        EngramClone = Instantiate(EngramPrefab, transform.position, new Quaternion(0, 0, 0, 0)) as Transform;
+        EngramClone = Instantiate(EngramPrefab, transform.position, Quaternion.identity) as Transform;
 
         // Apply spin to Engram
         Rigidbody2D EngramRB = EngramClone.FindChild("Engram").GetComponent<Rigidbody2D>();

@@ -39,6 +39,8 @@ public class TypingScript : MonoBehaviour
             animBox.SetTrigger("expand");
             entered = true;
             exited = false;
+            // A typing left waiting from an earlier entry stops, so only one types.
+            StopAllCoroutines();
             StartCoroutine(Typing());
             patrolBeaconEffect.SetActive(false);
 

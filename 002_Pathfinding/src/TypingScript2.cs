@@ -36,7 +36,7 @@ public class TypingScript2 : MonoBehaviour
         if (other.tag == "Player" && entered == false)
         {
             // Spawns the pickup and hides the parent's sprite on the same first entry.
-            Instantiate(engramPickup, transform.position, new Quaternion(0, 0, 0, 0));
+            Instantiate(engramPickup, transform.position, Quaternion.identity);
             transform.parent.GetComponent<SpriteRenderer>().enabled = false;
             animBox.SetTrigger("expand");
             entered = true;

@@ -133,9 +133,9 @@ public class Weapon : MonoBehaviour {
         Vector2 shootDirection = new Vector2(1, Random.Range(-accuracy, accuracy));
         // The ray is always 300 long; range only decides whether a hit deals damage.
         RaycastHit2D hit = Physics2D.Raycast(firePointPosition, shootDirection * transform.localScale.x, 300, whatToHit);
-        // This vector points back toward the muzzle, so adding 180 degrees turns the trail to face
-        // along the shot.
-        Vector3 difference = firePointPosition - hit.point;
+        // This vector points back toward the muzzle (on a miss, whose hit point is zero, back along
+        // the shot), so adding 180 degrees turns the trail to face along the shot.
+        Vector3 difference = hit.collider != null ? firePointPosition - hit.point : -shootDirection * transform.localScale.x;
         float rotZ = Mathf.Atan2(difference.y, difference.x) * Mathf.Rad2Deg;
         bulletRotation = Quaternion.Euler(0f, 0f, rotZ + 180);
         // Shell angle is offset by a whole number of degrees from 150 to 209.
@@ -237,7 +237,8 @@ public class Weapon : MonoBehaviour {
             Vector3 hitNormal;
             if (hit.collider == null)
             {
-                hitPosition = (hit.point - new Vector2(firePointPosition.x, firePointPosition.y)) * 50;
+                // A miss's trail ends 50 times the shot direction ahead of the muzzle.
+                hitPosition = firePointPosition + shootDirection * transform.localScale.x * 50;
                 // 9999 on every axis marks a miss, and Effect skips the impact particle for it.
                 hitNormal = new Vector3(9999, 9999, 9999);
             }

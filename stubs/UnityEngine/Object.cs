@@ -212,6 +212,11 @@ namespace UnityEngine
         {
             Engine.routines.RemoveAll(r => r.body == routine);
         }
+
+        public void StopAllCoroutines()
+        {
+            Engine.routines.RemoveAll(r => r.owner == this);
+        }
     }
 
     public class Transform : Component
@@ -236,11 +241,10 @@ namespace UnityEngine
             foreach (Transform c in children) c.Shift(delta);
         }
 
-        // A zero quaternion counts as no rotation.
         public Quaternion rotation
         {
             get { return rot; }
-            set { rot = value.x == 0 && value.y == 0 && value.z == 0 && value.w == 0 ? Quaternion.identity : value; }
+            set { rot = value; }
         }
 
         public Vector3 right => rot * Vector3.right;
