@@ -1,5 +1,5 @@
 // Stand-in for the A* Pathfinding Project, outside code that no registry serves: the types that
-// 002_Pathfinding/src names, empty, since nothing calls a member of them.
+// the pathfinding declarations in src name, empty, since nothing calls a member of them.
 using UnityEngine;
 
 namespace Pathfinding
