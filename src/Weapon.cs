@@ -142,12 +142,8 @@ public class Weapon : MonoBehaviour {
         RandombulletRotation = Quaternion.Euler(0f, 0f, rotZ + Random.Range(150, 210));
         // Each shot pushes the cloak backward and jitters it vertically. Every shot starts its own
         // reset, so an earlier one can clear the wind during a burst.
-        float newAcceleration = -200;
-        Vector3 cloudForce = new Vector3((newAcceleration * gameObject.transform.localScale.x), 0, 0);
-        cloth.GetComponent<Cloth>().externalAcceleration = cloudForce;
-        newAcceleration = 200;
-        Vector3 cloud = new Vector3(0, newAcceleration, 0);
-        cloth.GetComponent<Cloth>().randomAcceleration = cloud;
+        cloth.GetComponent<Cloth>().externalAcceleration = new Vector3(-200 * gameObject.transform.localScale.x, 0, 0);
+        cloth.GetComponent<Cloth>().randomAcceleration = new Vector3(0, 200, 0);
         StartCoroutine(stopWind());
 
         if (hit.collider == null)
@@ -304,10 +300,8 @@ public class Weapon : MonoBehaviour {
     IEnumerator stopWind()
     {
         yield return new WaitForSeconds(0.3f);
-        Vector3 newAcceleration = new Vector3(0, 0, 0);
-        cloth.GetComponent<Cloth>().externalAcceleration = newAcceleration;
-        Vector3 cloud = new Vector3(0, 0, 0);
-        cloth.GetComponent<Cloth>().randomAcceleration = cloud;
+        cloth.GetComponent<Cloth>().externalAcceleration = Vector3.zero;
+        cloth.GetComponent<Cloth>().randomAcceleration = Vector3.zero;
     }
 
        
