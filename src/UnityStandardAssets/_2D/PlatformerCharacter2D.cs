@@ -116,17 +116,9 @@ namespace UnityStandardAssets._2D
                     // the hero whichever way it faces.
                     float WindDirection = -200;
 
-                    Vector3 distance = gameObject.transform.localScale;
+                    cloth.GetComponent<Cloth>().externalAcceleration = new Vector3(WindDirection * gameObject.transform.localScale.x, 0, 0);
 
-                    Vector3 newDirection = new Vector3(WindDirection * distance.x, 0, 0);
-
-                    
-
-                    cloth.GetComponent<Cloth>().externalAcceleration = newDirection;
-
-                    Vector3 newDirectionRanAccel = new Vector3(0, 200, 0);
-
-                    cloth.GetComponent<Cloth>().randomAcceleration = newDirectionRanAccel;
+                    cloth.GetComponent<Cloth>().randomAcceleration = new Vector3(0, 200, 0);
 
                     // Both coroutines are started on every frame while isPunching is set. The
                     // first to finish, 0.3 s after the press, clears the flag and the cloth wind.
@@ -165,16 +157,16 @@ namespace UnityStandardAssets._2D
                     }
 
                     // amountOfJetpacks is checked before it is incremented, so it can reach 4.
-                    // Lines 173 and 183 require <= 3, so only three bursts work per airtime; the
-                    // fourth press blocks thrust until landing.
+                    // The burst checks below require <= 3, so only three bursts work per airtime;
+                    // the fourth press blocks thrust until landing.
                     if (Input.GetButtonDown("Jump") && jetPackInit == 0 && amountOfJetpacks <= 3)
                     {
                         jetPackInit++;
                         amountOfJetpacks++;
 
                     }
-                    // This check runs before line 190 raises jetPackInit from 1 to 2, so the press
-                    // that starts a burst cannot also stop it in the same frame.
+                    // This check runs before the jetPackInit == 1 block below raises it from 1 to 2,
+                    // so the press that starts a burst cannot also stop it in the same frame.
                     if (m_jetpack == 1 && jetPackInit == 2 && Input.GetButtonDown("Jump"))
                     {//if the jetpack is on and the button is pressed again, the player wants to stop it.
                         m_jetpack = 0;
@@ -336,13 +328,9 @@ namespace UnityStandardAssets._2D
         {
             yield return new WaitForSeconds(0.3f);
 
-            Vector3 newDirection = new Vector3(0, 0, 0);
+            cloth.GetComponent<Cloth>().externalAcceleration = Vector3.zero;
 
-            cloth.GetComponent<Cloth>().externalAcceleration = newDirection;
-
-            Vector3 newDirectionRanAccel = new Vector3(0, 0, 0);
-
-            cloth.GetComponent<Cloth>().randomAcceleration = newDirectionRanAccel;
+            cloth.GetComponent<Cloth>().randomAcceleration = Vector3.zero;
         }
 
         private void Flip ()
