@@ -5,7 +5,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 using static Cosmodrome;
 
-// Jobs 5, 6 and 10 to 12
+// Enemy health and status fade, the boss awakening, splash damage and the boss death
 public class EnemyTests
 {
     static StatusIndicator Hud()

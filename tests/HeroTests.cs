@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 // The stand-in's scene is static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Jobs 1 to 4 and 7 to 9, played in the example's scene
+// The hero: moving, jetpack, punch, gun, health, kill zone and tracker, played in the example's scene
 public class HeroTests
 {
     public static string Logged(Action act)

@@ -5,7 +5,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 using static Cosmodrome;
 
-// Jobs 13 to 15
+// Dialogue boxes, the start menu and the credits
 public class SceneTests
 {
     static GameObject Trigger(string name, Transform parent, float x, params System.Type[] components)
